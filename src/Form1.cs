@@ -163,7 +163,7 @@ namespace 学生照片采集
                     if (photoname == string.Empty)
                     {
                         photoname = dr.Cells["xs_dymc"].Value.ToString() + "-" + dr.Cells["xs_xh"].Value.ToString() + "-" + dr.Cells["xs_xm"].Value.ToString();
-                        path = Application.StartupPath + "\\学生照片\\" + this.studentGrid.SelectedRows[0].Cells["xs_dymc"].Value.ToString() + "\\";
+                        path = Application.StartupPath + "\\学生照片\\" + dr.Cells["xs_dymc"].Value.ToString() + "\\";
                     }
                     photoname = photoname.Replace("\r", "").Replace("\n", "");
                     path = path.Replace("\r", "").Replace("\n", "");
@@ -182,7 +182,7 @@ namespace 学生照片采集
                 {
                 }
                 //状态栏信息提示
-                this.countLabel.Text = " 尚有" + (this.studentGrid.Rows.Count - this.pendingCount) + "名学生未采集，已采集" + this.pendingCount.ToString() + "人。";
+                this.countLabel.Text = " 尚有" + this.pendingCount.ToString() + "名学生未采集，已采集" + (this.studentGrid.Rows.Count - this.pendingCount) + "人。";
             }
         }
 
@@ -336,7 +336,7 @@ namespace 学生照片采集
                 //更改状态列显示文本
                 photo ph = new photo();
                 ph.form_text = "照片已采集";
-                this.countLabel.Text = " 尚有" + (this.studentGrid.Rows.Count - this.pendingCount) + "名学生未采集，已采集" + this.pendingCount.ToString() + "人。";
+                this.countLabel.Text = " 尚有" + this.pendingCount.ToString() + "名学生未采集，已采集" + (this.studentGrid.Rows.Count - this.pendingCount) + "人。";
                 ph.xs_name = this.studentGrid.SelectedRows[0].Cells["xs_xm"].Value.ToString();
                 ph.xs_sex = this.studentGrid.SelectedRows[0].Cells["xs_xb"].Value.ToString();
                 ph.xs_photo = path.ToString() + "\\" + photoname + ".jpg";
@@ -884,6 +884,15 @@ namespace 学生照片采集
 
         private void Form1_KeyDown(object sender, KeyEventArgs e)
         {
+            //按钮上标明的快捷键：Insert下一条，Delete上一条
+            if (e.KeyCode == Keys.Insert && this.nextButton.Enabled)
+            {
+                this.nextButton_Click(null, null);
+            }
+            if (e.KeyCode == Keys.Delete && this.previousButton.Enabled)
+            {
+                this.previousButton_Click(null, null);
+            }
         }
 
         private void captureButton_KeyPress(object sender, KeyPressEventArgs e)
