@@ -538,7 +538,8 @@ namespace 学生照片采集
             }
             using (SolidBrush br = new SolidBrush(c))
             {
-                e.Graphics.DrawString((e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font, br, (float)(e.RowBounds.Location.X + 12), (float)(e.RowBounds.Location.Y + 6));
+                //Mono下行的继承样式不带字体，取表格默认字体
+                e.Graphics.DrawString((e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font ?? this.studentGrid.DefaultCellStyle.Font, br, (float)(e.RowBounds.Location.X + 12), (float)(e.RowBounds.Location.Y + 6));
             }
         }
 
@@ -1060,7 +1061,7 @@ namespace 学生照片采集
                         }
                     }
                 }
-                if ((float)dex / nodex > 0.8)
+                if ((float)dex / nodex > 0.8f)
                 {
                     licenseMenuItem.Enabled = false;
                     licenseMenuItem.Text = "去授权";
