@@ -530,7 +530,7 @@ namespace 学生照片采集
             //判断是否为选中行，使序号颜色为默认颜色
             if (this.studentGrid.Rows[e.RowIndex].Selected)
             {
-                c = this.studentGrid.RowsDefaultCellStyle.SelectionForeColor;
+                c = this.studentGrid.RowHeadersDefaultCellStyle.SelectionForeColor;
             }
             else
             {
