@@ -66,6 +66,15 @@ namespace 学生照片采集.Tests
             Assert.Equal(1, g.SelectedRows[0].Index);
             Get<TextBox>("searchTextBox").Text = "学生4";
             Assert.Equal(new[] { 3 }, g.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
+            //选中行的行头画出序号
+            using (Bitmap header = new Bitmap(40, 23))
+            using (Graphics graphics = Graphics.FromImage(header))
+            {
+                graphics.Clear(Color.Black);
+                Rectangle bounds = new Rectangle(0, 0, 40, 23);
+                Call("studentGrid_RowPostPaint", g, new DataGridViewRowPostPaintEventArgs(g, graphics, bounds, bounds, 3, DataGridViewElementStates.Selected, "", new DataGridViewCellStyle(), false, false));
+                Assert.Contains(Enumerable.Range(0, 40 * 23), i => header.GetPixel(i % 40, i / 40).ToArgb() != Color.Black.ToArgb());
+            }
         }
 
         [Fact]

@@ -22,6 +22,12 @@ namespace 学生照片采集.Tests
         protected Form1 form;
         private readonly List<string> tempFiles = new List<string>();
 
+        static Ui()
+        {
+            //界面线程上的异常让测试失败，而不是弹出异常窗口挂住
+            Application.ThreadException += (s, e) => { throw new InvalidOperationException("界面线程异常", e.Exception); };
+        }
+
         protected Ui()
         {
             Clean();
@@ -127,7 +133,7 @@ namespace 学生照片采集.Tests
                 timer.Tick += delegate
                 {
                     open.RemoveWhere(f => !f.Visible);
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !(f is Form1) && !open.Contains(f)).ToList())
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.IsHandleCreated && !(f is Form1) && !open.Contains(f)).ToList())
                     {
                         open.Add(f);
                         FieldInfo text = f.GetType().GetField("msgbox_text", All);
