@@ -126,16 +126,26 @@ namespace 学生照片采集.Tests
         protected static List<string> Answer(Action act, params Action<Form>[] answers)
         {
             List<string> seen = new List<string>();
-            HashSet<Form> open = new HashSet<Form>();
+            Dictionary<Form, int> ticks = new Dictionary<Form, int>();
             int next = 0;
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
                 timer.Tick += delegate
                 {
-                    open.RemoveWhere(f => !f.Visible);
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.IsHandleCreated && !(f is Form1) && !open.Contains(f)).ToList())
+                    foreach (Form f in ticks.Keys.Where(f => !f.Visible).ToList())
                     {
-                        open.Add(f);
+                        ticks.Remove(f);
+                    }
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.IsHandleCreated && !(f is Form1) && Listed(f)).ToList())
+                    {
+                        int n;
+                        ticks.TryGetValue(f, out n);
+                        ticks[f] = ++n;
+                        //出现后隔两拍再作答，等窗口就绪
+                        if (n != 3)
+                        {
+                            continue;
+                        }
                         FieldInfo text = f.GetType().GetField("msgbox_text", All);
                         seen.Add(f.Text + "|" + (text == null ? "" : text.GetValue(f)));
                         Action<Form> answer = next < answers.Length ? answers[next++] : Result(DialogResult.Cancel);
@@ -146,6 +156,24 @@ namespace 学生照片采集.Tests
                 act();
             }
             return seen;
+        }
+
+        //Mono的文件对话框在后台线程列出目录，列完之前点“打开”会与之互相等待
+        private static bool Listed(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                if (child.GetType().Name == "MWFFileView")
+                {
+                    Thread worker = Get<Thread>(Get<object>(child, "vfs"), "worker");
+                    return worker == null || !worker.IsAlive;
+                }
+                if (!Listed(child))
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         protected static readonly Action<Form> Ok = f => f.AcceptButton.PerformClick();
