@@ -152,6 +152,7 @@ namespace 学生照片采集
             dataGridViewCellStyle3.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
             this.studentGrid.RowHeadersDefaultCellStyle = dataGridViewCellStyle3;
             this.studentGrid.RowTemplate.Height = 23;
+            this.studentGrid.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.studentGrid.Size = new System.Drawing.Size(479, 375);
             this.studentGrid.TabIndex = 8;
             this.studentGrid.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.studentGrid_CellClick);
