@@ -53,8 +53,12 @@ namespace 学生照片采集.Tests
             DataGridView g = Grid;
             Assert.Contains("姓名：学生1，性别：男", Get<RichTextBox>("statusTextBox").Text);
             Assert.True(Get<Button>("startButton").Enabled && Get<Button>("compareButton").Enabled);
-            g.CurrentCell = g[0, 1];
-            Call("studentGrid_CellClick", g, new DataGridViewCellEventArgs(0, 1));
+            //用鼠标点第二名学生的姓名格
+            Rectangle cell = g.GetCellDisplayRectangle(1, 1, false);
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0);
+            CallOn(g, "OnMouseDown", click);
+            CallOn(g, "OnMouseUp", click);
+            Assert.Contains("姓名：学生2，性别：女", Get<RichTextBox>("statusTextBox").Text);
             Button previous = Get<Button>("previousButton");
             Assert.True(previous.Enabled && Get<Button>("nextButton").Enabled);
             Get<Button>("nextButton").PerformClick();
