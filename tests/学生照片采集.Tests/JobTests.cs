@@ -136,32 +136,25 @@ namespace 学生照片采集.Tests
         [Fact]
         public void 任务7_人证比对()
         {
-            string picture = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".jpg");
+            string picture = TempFile(".jpg");
             using (Bitmap b = new Bitmap(480, 640))
             {
                 b.Save(picture, ImageFormat.Jpeg);
             }
             Start();
             Import(Roster(Student(1)));
-            try
+            Answer(() => Get<Button>("compareButton").PerformClick(), f =>
             {
-                Answer(() => Get<Button>("compareButton").PerformClick(), f =>
-                {
-                    Get<OpenFileDialog>(f, "imageOpenDialog").FileName = picture;
-                    Get<Button>(f, "chooseButton").PerformClick();
-                    Get<Button>(f, "okButton").PerformClick();
-                }, Ok);
-                Assert.Equal(new Size(480, 640), Get<PictureBox>("photoBox").Image.Size);
-                Assert.True(Get<RadioButton>("dpi508RadioButton").Enabled);
-                Answer(() => Get<Button>("startButton").PerformClick(), Ok);
-                using (Image image = Image.FromFile(PhotoPath("学生照片", "高一1班", "20230101", "110101200801010001")))
-                {
-                    Assert.Equal(new Size(260, 320), image.Size);
-                }
-            }
-            finally
+                Get<OpenFileDialog>(f, "imageOpenDialog").FileName = picture;
+                Get<Button>(f, "chooseButton").PerformClick();
+                Get<Button>(f, "okButton").PerformClick();
+            }, Ok);
+            Assert.Equal(new Size(480, 640), Get<PictureBox>("photoBox").Image.Size);
+            Assert.True(Get<RadioButton>("dpi508RadioButton").Enabled);
+            Answer(() => Get<Button>("startButton").PerformClick(), Ok);
+            using (Image image = Image.FromFile(PhotoPath("学生照片", "高一1班", "20230101", "110101200801010001")))
             {
-                File.Delete(picture);
+                Assert.Equal(new Size(260, 320), image.Size);
             }
         }
 

@@ -26,20 +26,13 @@ namespace 学生照片采集.Tests
         [Fact]
         public void GetType识别UTF8与默认编码()
         {
-            string file = Path.GetTempFileName();
-            try
-            {
-                Func<byte[], Encoding> detect = bytes => { File.WriteAllBytes(file, bytes); return (Encoding)CallOn(typeof(Form1), "GetType", file); };
-                byte[] utf8 = Encoding.UTF8.GetBytes("xs_xm\r\n张三");
-                Assert.Same(Encoding.UTF8, detect(utf8));
-                Assert.Same(Encoding.UTF8, detect(Encoding.UTF8.GetPreamble().Concat(utf8).ToArray()));
-                //GBK编码的“张三”
-                Assert.Same(Encoding.Default, detect(new byte[] { 0xD5, 0xC5, 0xC8, 0xFD }));
-            }
-            finally
-            {
-                File.Delete(file);
-            }
+            string file = TempFile(".csv");
+            Func<byte[], Encoding> detect = bytes => { File.WriteAllBytes(file, bytes); return (Encoding)CallOn(typeof(Form1), "GetType", file); };
+            byte[] utf8 = Encoding.UTF8.GetBytes("xs_xm\r\n张三");
+            Assert.Same(Encoding.UTF8, detect(utf8));
+            Assert.Same(Encoding.UTF8, detect(Encoding.UTF8.GetPreamble().Concat(utf8).ToArray()));
+            //GBK编码的“张三”
+            Assert.Same(Encoding.Default, detect(new byte[] { 0xD5, 0xC5, 0xC8, 0xFD }));
         }
 
         [Fact]
@@ -142,18 +135,11 @@ namespace 学生照片采集.Tests
         [Fact]
         public void 花名册缺列时报出列名()
         {
-            string csv = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
+            string csv = TempFile(".csv");
             File.WriteAllText(csv, "xs_xh,xs_xm,xs_xb,xs_dymc\r\n20230101,学生1,男,高一1班\r\n");
-            try
-            {
-                Start();
-                Assert.StartsWith("错误|导入的花名册中缺少列：xs_sfzh(", Import(csv, Ok).Single());
-                Assert.Null(Grid.DataSource);
-            }
-            finally
-            {
-                File.Delete(csv);
-            }
+            Start();
+            Assert.StartsWith("错误|导入的花名册中缺少列：xs_sfzh(", Import(csv, Ok).Single());
+            Assert.Null(Grid.DataSource);
         }
 
         [Fact]

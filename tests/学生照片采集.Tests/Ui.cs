@@ -188,7 +188,7 @@ namespace 学生照片采集.Tests
         /// </summary>
         protected string Roster(params string[] rows)
         {
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
+            string path = TempFile(".csv");
             StringBuilder sb = new StringBuilder("xs_xh,xs_xm,bz,xs_xb,xs_dymc,xs_sfzh\r\n");
             foreach (string r in rows)
             {
@@ -196,6 +196,15 @@ namespace 学生照片采集.Tests
                 sb.Append(c[0] + "," + c[1] + ",备注," + c[2] + "," + c[3] + "," + c[4] + "\r\n");
             }
             File.WriteAllText(path, sb.ToString(), new UTF8Encoding(true));
+            return path;
+        }
+
+        /// <summary>
+        /// 测试结束时删除的临时文件名
+        /// </summary>
+        protected string TempFile(string extension)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + extension);
             tempFiles.Add(path);
             return path;
         }
