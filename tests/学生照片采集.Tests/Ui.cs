@@ -72,7 +72,7 @@ namespace 学生照片采集.Tests
 
         protected T Get<T>(string name)
         {
-            return (T)typeof(Form1).GetField(name, All).GetValue(form);
+            return Get<T>(form, name);
         }
 
         protected static T Get<T>(object o, string name)
