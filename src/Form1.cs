@@ -199,7 +199,8 @@ namespace 学生照片采集
                     return;
                 }
                 frameState = 0;
-                //开始预览
+                //开始预览（先摘掉上次挂的处理，只挂一个）
+                videoDevice.NewFrame -= new AForge.Video.NewFrameEventHandler(this.videoDevice_NewFrame);
                 videoDevice.NewFrame += new AForge.Video.NewFrameEventHandler(this.videoDevice_NewFrame);
                 this.statusTextBox.Text = "正在预览...待拍照的学生信息为：姓名：" + this.studentGrid.SelectedRows[0].Cells["xs_xm"].Value.ToString() + "，性别：" + this.studentGrid.SelectedRows[0].Cells["xs_xb"].Value.ToString();
                 this.captureButton.Enabled = true;
@@ -1010,12 +1011,11 @@ namespace 学生照片采集
         /// </summary>
         private void videoDevice_NewFrame(object sender, AForge.Video.NewFrameEventArgs e)
         {
-            Bitmap image = (Bitmap)e.Frame.Clone();
-            if (frameState == 0)
+            //新帧在采集线程上到达：只取一帧，到界面线程上显示并拍照
+            if (System.Threading.Interlocked.CompareExchange(ref frameState, 1, 0) == 0)
             {
-                this.photoBox.Image = image;
-                frameState = 1;
-                MethodInvoker operation = new MethodInvoker(this.TakePhoto);
+                Bitmap image = (Bitmap)e.Frame.Clone();
+                MethodInvoker operation = new MethodInvoker(delegate { this.photoBox.Image = image; this.TakePhoto(); });
                 this.BeginInvoke(operation);
             }
         }

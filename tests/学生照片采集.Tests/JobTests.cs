@@ -106,9 +106,13 @@ namespace 学生照片采集.Tests
             Import(Roster(Student(1), Student(2), "20230103,学生3,男,高一1班,"));
             Button start = Get<Button>("startButton");
             string shown = null;
+            //新帧在采集线程上到达，界面控件只能在界面线程上设置；连点两次只挂一个新帧处理
+            Control.CheckForIllegalCrossThreadCalls = true;
             var dialogs = Answer(() =>
             {
                 start.PerformClick();
+                start.PerformClick();
+                Assert.Single(Get<AForge.Video.NewFrameEventHandler>(Get<VideoCaptureDevice>("videoDevice"), "NewFrame").GetInvocationList(), d => d.Target == form);
                 WaitFor(() => Grid.SelectedRows.Count > 0 && Grid.SelectedRows[0].Index == 1);
             }, f => { shown = Shown(f); Ok(f); });
             Assert.Equal("照片已采集|", dialogs.Single());

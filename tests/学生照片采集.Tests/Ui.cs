@@ -41,6 +41,7 @@ namespace 学生照片采集.Tests
                 form.Dispose();
             }
             Environment.SetEnvironmentVariable("STANDIN_CAMERA_PICTURE", null);
+            Control.CheckForIllegalCrossThreadCalls = false;
             tempFiles.ForEach(File.Delete);
             Clean();
         }
