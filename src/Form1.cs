@@ -645,7 +645,8 @@ namespace 学生照片采集
         //点击下一条按钮
         private void nextButton_Click(object sender, EventArgs e)
         {
-            if (this.studentGrid.SelectedRows.Count > 0)
+            //查找可能已选中末行而按钮仍可用
+            if (this.studentGrid.SelectedRows.Count > 0 && this.studentGrid.SelectedRows[0].Index < (this.studentGrid.Rows.Count - 1))
             {
                 int index = this.studentGrid.SelectedRows[0].Index;
                 this.studentGrid.ClearSelection();
@@ -673,7 +674,8 @@ namespace 学生照片采集
         //上一条按钮事件
         private void previousButton_Click(object sender, EventArgs e)
         {
-            if (this.studentGrid.SelectedRows.Count > 0)
+            //查找可能已选中首行而按钮仍可用
+            if (this.studentGrid.SelectedRows.Count > 0 && this.studentGrid.SelectedRows[0].Index > 0)
             {
                 int index = this.studentGrid.SelectedRows[0].Index;
                 this.studentGrid.ClearSelection();

@@ -79,6 +79,13 @@ namespace 学生照片采集.Tests
                 Call("studentGrid_RowPostPaint", g, new DataGridViewRowPostPaintEventArgs(g, graphics, bounds, bounds, 3, DataGridViewElementStates.Selected, "", new DataGridViewCellStyle(), false, false));
                 Assert.Contains(Enumerable.Range(0, 40 * 23), i => header.GetPixel(i % 40, i / 40).ToArgb() != Color.Black.ToArgb());
             }
+            //查找选中首末行后按钮仍可用：下一条、上一条停在原行
+            Get<TextBox>("searchTextBox").Text = "学生5";
+            Get<Button>("nextButton").PerformClick();
+            Assert.Equal(4, g.SelectedRows[0].Index);
+            Get<TextBox>("searchTextBox").Text = "学生1";
+            previous.PerformClick();
+            Assert.Equal(0, g.SelectedRows[0].Index);
         }
 
         [Fact]
