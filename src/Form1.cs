@@ -240,6 +240,12 @@ namespace 学生照片采集
                     int imageWidth = image.Width;
                     image = CropPhoto(image, (this.cropRect.X * image.Height / this.photoBox.Height) - ((this.photoBox.Width * image.Height / this.photoBox.Height) - imageWidth) / 2, (this.cropRect.Y * image.Height) / this.photoBox.Height, (this.cropRect.Width * image.Height) / this.photoBox.Height, (this.cropRect.Height * image.Height) / this.photoBox.Height, this.photo_w, this.photo_h, this.photo_dpi);
                 }
+                //红框在图片之外时截不到图
+                if (image == null)
+                {
+                    MessageBox.Show("没有图片可保存，请再次采集照片！");
+                    return;
+                }
                 //检查学生登录信息
 
                 //班级为空，给出错误提示，终止保存照片
@@ -316,14 +322,14 @@ namespace 学生照片采集
                 //获取指定类型编码解码器
 
                 #region 照片保存
-                GetEncoderInfo("image/jpeg");
+                ImageCodecInfo codecInfo = GetEncoderInfo("image/jpeg");
                 System.Drawing.Imaging.Encoder encoder = System.Drawing.Imaging.Encoder.Quality;
                 EncoderParameters encoderParams = new EncoderParameters(1);
                 EncoderParameter encoderParam = new EncoderParameter(encoder, 90L);
                 encoderParams.Param[0] = encoderParam;
 
                 //保存新照
-                image.Save(path.ToString() + "\\" + photoname + ".jpg", ImageFormat.Jpeg);
+                image.Save(path.ToString() + "\\" + photoname + ".jpg", codecInfo, encoderParams);
                 //为照片做个备份
                 File.Copy(path.ToString() + "\\" + photoname + ".jpg", oldpath.ToString() + "\\" + oldphotoname + ".jpg",true);
                 #endregion
