@@ -1284,47 +1284,53 @@ namespace 学生照片采集
             string[] aryLine = null;
             int columnCount = 0;
             bool IsFirst = true;
-            while ((aryline = sr.ReadLine()) != null)
+            //行的字段数少于表头时会抛出异常，文件也要关闭
+            try
             {
-
-                if (IsFirst == true)
+                while ((aryline = sr.ReadLine()) != null)
                 {
-                    tableHead = aryline.Split(',');
-                    IsFirst = false;
-                    columnCount = tableHead.Length;
-                    //创建列
-                    for (int i = 0; i < columnCount; i++)
+
+                    if (IsFirst == true)
                     {
-                        if (strxs.IndexOf(tableHead[i]) != -1)
+                        tableHead = aryline.Split(',');
+                        IsFirst = false;
+                        columnCount = tableHead.Length;
+                        //创建列
+                        for (int i = 0; i < columnCount; i++)
                         {
-                            strecho = strecho + i.ToString() + ",";
-                            DataColumn dc = new DataColumn(tableHead[i]);
-                            dt.Columns.Add(dc);
+                            if (strxs.IndexOf(tableHead[i]) != -1)
+                            {
+                                strecho = strecho + i.ToString() + ",";
+                                DataColumn dc = new DataColumn(tableHead[i]);
+                                dt.Columns.Add(dc);
+                            }
+
                         }
 
                     }
-
-                }
-                else
-                {
-                    aryLine = aryline.Split(',');
-                    DataRow dr = dt.NewRow();
-                    int type = 0;
-                    for (int j = 0; j < columnCount; j++)
+                    else
                     {
-                        if (strecho.IndexOf("," + j.ToString() + ",") != -1)
+                        aryLine = aryline.Split(',');
+                        DataRow dr = dt.NewRow();
+                        int type = 0;
+                        for (int j = 0; j < columnCount; j++)
                         {
-                            dr[type] = aryLine[j].Replace("\r", "").Replace("\n", "");
-                            type++;
-                        }
+                            if (strecho.IndexOf("," + j.ToString() + ",") != -1)
+                            {
+                                dr[type] = aryLine[j].Replace("\r", "").Replace("\n", "");
+                                type++;
+                            }
 
+                        }
+                        dt.Rows.Add(dr);
                     }
-                    dt.Rows.Add(dr);
                 }
             }
-
-            sr.Close();
-            fs.Close();
+            finally
+            {
+                sr.Close();
+                fs.Close();
+            }
             return dt;
         }
         /// <summary>
