@@ -193,7 +193,7 @@ namespace 学生照片采集
         {
             if (this.hasLoadedImage == false)
             {
-                if (this.cameraComboBox.Text.ToString() == "" || this.cameraComboBox.Text.ToString() == "没有可用的摄像头")
+                if (this.cameraComboBox.Text == "" || this.cameraComboBox.Text == "没有可用的摄像头")
                 {
                     MessageBox.Show("摄像头不可用！请关闭软件并检查摄像头连接情况。", "错误！", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
@@ -232,7 +232,7 @@ namespace 学生照片采集
                 if (image.Width > image.Height)
                 {
                     int height = image.Height;
-                    float scale = ((float) image.Width) / ((float) this.photoBox.Width);
+                    float scale = (float)image.Width / this.photoBox.Width;
                     image = CropPhoto(image, Convert.ToInt32(this.cropRect.X * image.Width / this.photoBox.Width), Convert.ToInt32((this.cropRect.Y * scale) - ((this.photoBox.Height * scale) - height) / 2f), Convert.ToInt32(this.cropRect.Width * scale), Convert.ToInt32(this.cropRect.Height * scale), this.photo_w, this.photo_h, this.photo_dpi);
                 }
                 else
@@ -300,7 +300,7 @@ namespace 学生照片采集
                 }
 
                 //照片已存在询问是否覆盖
-                if (File.Exists(path.ToString() + "\\" + photoname + ".jpg"))
+                if (File.Exists(path + "\\" + photoname + ".jpg"))
                 {
                     //选择不覆盖则结束
                     if (MessageBox.Show("照片已存在，要覆盖原始照片吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -329,9 +329,9 @@ namespace 学生照片采集
                 encoderParams.Param[0] = encoderParam;
 
                 //保存新照
-                image.Save(path.ToString() + "\\" + photoname + ".jpg", codecInfo, encoderParams);
+                image.Save(path + "\\" + photoname + ".jpg", codecInfo, encoderParams);
                 //为照片做个备份
-                File.Copy(path.ToString() + "\\" + photoname + ".jpg", oldpath.ToString() + "\\" + oldphotoname + ".jpg",true);
+                File.Copy(path + "\\" + photoname + ".jpg", oldpath + "\\" + oldphotoname + ".jpg",true);
                 #endregion
 
                 //更改学生登录数据
@@ -346,7 +346,7 @@ namespace 学生照片采集
                 this.countLabel.Text = " 尚有" + this.pendingCount.ToString() + "名学生未采集，已采集" + (this.studentGrid.Rows.Count - this.pendingCount) + "人。";
                 ph.xs_name = this.studentGrid.SelectedRows[0].Cells["xs_xm"].Value.ToString();
                 ph.xs_sex = this.studentGrid.SelectedRows[0].Cells["xs_xb"].Value.ToString();
-                ph.xs_photo = path.ToString() + "\\" + photoname + ".jpg";
+                ph.xs_photo = path + "\\" + photoname + ".jpg";
                 this.studentGrid.SelectedRows[0].Cells["zt"].Value = "已采集";
 
                 this.studentGrid.SelectedRows[0].DefaultCellStyle.BackColor = Color.PaleTurquoise;
@@ -546,20 +546,20 @@ namespace 学生照片采集
             using (SolidBrush br = new SolidBrush(c))
             {
                 //Mono下行的继承样式不带字体，取表格默认字体
-                e.Graphics.DrawString((e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font ?? this.studentGrid.DefaultCellStyle.Font, br, (float)(e.RowBounds.Location.X + 12), (float)(e.RowBounds.Location.Y + 6));
+                e.Graphics.DrawString((e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font ?? this.studentGrid.DefaultCellStyle.Font, br, e.RowBounds.Location.X + 12, e.RowBounds.Location.Y + 6);
             }
         }
 
         //快速查找文本变化
         private void searchTextBox_TextChanged(object sender, EventArgs e)
         {
-            if (this.searchTextBox.Text.ToString().Trim() != string.Empty)
+            if (this.searchTextBox.Text.Trim() != string.Empty)
             {
                 int index = -1;
                 this.studentGrid.ClearSelection();
                 for (int i = 0; i < this.studentGrid.Rows.Count; i++)
                 {
-                    if (this.studentGrid.Rows[i].Cells["xs_xm"].Value.ToString() == this.searchTextBox.Text.ToString())
+                    if (this.studentGrid.Rows[i].Cells["xs_xm"].Value.ToString() == this.searchTextBox.Text)
                     {
                         this.studentGrid.Rows[i].Selected = true;
                         index = i;
@@ -735,7 +735,7 @@ namespace 学生照片采集
                         ph.form_text = "已采集照片（在原路径打开删除照片可进行重新采集）";
                         ph.xs_name = this.studentGrid.SelectedRows[0].Cells["xs_xm"].Value.ToString();
                         ph.xs_sex = this.studentGrid.SelectedRows[0].Cells["xs_xb"].Value.ToString();
-                        ph.xs_photo = path.ToString() + "\\" + photoname + ".jpg";
+                        ph.xs_photo = path + "\\" + photoname + ".jpg";
                         if (ph.ShowDialog() != DialogResult.OK)
                         {
                             return;
@@ -1089,7 +1089,7 @@ namespace 学生照片采集
 
             if (this.rosterOpenDialog.ShowDialog() == DialogResult.OK)
             {
-                rosterFilePath = this.rosterOpenDialog.FileName.ToString();
+                rosterFilePath = this.rosterOpenDialog.FileName;
                 //根据文件后缀选择读取EXCEL还是CSV
                 if (Path.GetExtension(rosterFilePath).ToLower() == ".xls")
                 {
@@ -1103,7 +1103,7 @@ namespace 学生照片采集
                         for (int i = 0; i < dt.Rows.Count; i++)
                         {
                             string name = dt.Rows[i][2].ToString().Trim();
-                            if (name.ToString().IndexOf("FilterDatabase") == -1)
+                            if (name.IndexOf("FilterDatabase") == -1)
                             {
                                 if (dt.Rows[i][2].ToString().Trim().Replace("$", "").Replace("'", "") == "代数系统必修花名册")
                                 {
@@ -1161,14 +1161,14 @@ namespace 学生照片采集
                     bool okk = false;
                     for (int i = 0; i < dttemp.Columns.Count; i++)
                     {
-                        dtstr = dtstr + (((DataColumn)dttemp.Columns[i]).ToString() + ",");
+                        dtstr = dtstr + dttemp.Columns[i].ToString() + ",";
                     }
                     for (int i = 0; i < colist.Length; i++)
                     {
-                        if (dtstr.IndexOf(colist[i].ToString()) == -1)
+                        if (dtstr.IndexOf(colist[i]) == -1)
                         {
 
-                            MessageBox.Show("导入的花名册中缺少列：" + colist[i].ToString() + "(必传列：" + colist[i].ToString() + ")。请从姓名、性别、学号、班级、身份证照片名称这几个列中选择相应的数据列后再导入的采集.CSV后缀的花名册。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            MessageBox.Show("导入的花名册中缺少列：" + colist[i] + "(必传列：" + colist[i] + ")。请从姓名、性别、学号、班级、身份证照片名称这几个列中选择相应的数据列后再导入的采集.CSV后缀的花名册。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             okk = true;
                         }
                     }
@@ -1189,7 +1189,7 @@ namespace 学生照片采集
                         for (int i = 0; i < dttemp.Rows.Count; i++)
                         {
                             DataRow dr = dttemp.Rows[i];
-                            dr["xs_xh"] = (NormalizeStudentNo(dr["xs_xh"].ToString()));
+                            dr["xs_xh"] = NormalizeStudentNo(dr["xs_xh"].ToString());
                         }
                         dttemp = dttemp.DefaultView.ToTable();
                         //对DATAGRID进行初始化
@@ -1226,7 +1226,7 @@ namespace 学生照片采集
         /// </summary>
         private void cameraComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.cameraComboBox.Text.ToString() != "" && this.cameraComboBox.Text.ToString() != "没有可用的摄像头")
+            if (this.cameraComboBox.Text != "" && this.cameraComboBox.Text != "没有可用的摄像头")
             {
                 //结束预览
                 this.videoPlayer.SignalToStop();
@@ -1254,10 +1254,10 @@ namespace 学生照片采集
                 this.videoPlayer.SignalToStop();
                 this.videoPlayer.WaitForStop();
                 videoDevice.VideoResolution = this.videoDevice.VideoCapabilities[resolutionComboBox.SelectedIndex];
-                string size = resolutionComboBox.Text.ToString().Replace("\n", "");
-                double frameWidth = Convert.ToDouble(size.Split('x')[0].ToString());
-                double frameHeight = Convert.ToDouble(size.Split('x')[1].ToString());
-                ((Control)videoPlayer).Width = Convert.ToInt32(((Control)videoPlayer).Height * frameWidth / frameHeight);
+                string size = resolutionComboBox.Text.Replace("\n", "");
+                double frameWidth = Convert.ToDouble(size.Split('x')[0]);
+                double frameHeight = Convert.ToDouble(size.Split('x')[1]);
+                videoPlayer.Width = Convert.ToInt32(videoPlayer.Height * frameWidth / frameHeight);
 
                 photoBox.Width = Convert.ToInt32(photoBox.Height * frameWidth / frameHeight);
 
