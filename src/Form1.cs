@@ -231,14 +231,12 @@ namespace 学生照片采集
                 Bitmap image = new Bitmap(this.photoBox.Image);
                 if (image.Width > image.Height)
                 {
-                    int height = image.Height;
                     float scale = (float)image.Width / this.photoBox.Width;
-                    image = CropPhoto(image, Convert.ToInt32(this.cropRect.X * image.Width / this.photoBox.Width), Convert.ToInt32((this.cropRect.Y * scale) - ((this.photoBox.Height * scale) - height) / 2f), Convert.ToInt32(this.cropRect.Width * scale), Convert.ToInt32(this.cropRect.Height * scale), this.photo_w, this.photo_h, this.photo_dpi);
+                    image = CropPhoto(image, Convert.ToInt32(this.cropRect.X * image.Width / this.photoBox.Width), Convert.ToInt32((this.cropRect.Y * scale) - ((this.photoBox.Height * scale) - image.Height) / 2f), Convert.ToInt32(this.cropRect.Width * scale), Convert.ToInt32(this.cropRect.Height * scale), this.photo_w, this.photo_h, this.photo_dpi);
                 }
                 else
                 {
-                    int imageWidth = image.Width;
-                    image = CropPhoto(image, (this.cropRect.X * image.Height / this.photoBox.Height) - ((this.photoBox.Width * image.Height / this.photoBox.Height) - imageWidth) / 2, (this.cropRect.Y * image.Height) / this.photoBox.Height, (this.cropRect.Width * image.Height) / this.photoBox.Height, (this.cropRect.Height * image.Height) / this.photoBox.Height, this.photo_w, this.photo_h, this.photo_dpi);
+                    image = CropPhoto(image, (this.cropRect.X * image.Height / this.photoBox.Height) - ((this.photoBox.Width * image.Height / this.photoBox.Height) - image.Width) / 2, (this.cropRect.Y * image.Height) / this.photoBox.Height, (this.cropRect.Width * image.Height) / this.photoBox.Height, (this.cropRect.Height * image.Height) / this.photoBox.Height, this.photo_w, this.photo_h, this.photo_dpi);
                 }
                 //红框在图片之外时截不到图
                 if (image == null)
@@ -377,9 +375,8 @@ namespace 学生照片采集
         /// <param name="mimeType">自定类型字符串“image/jpeg”</param>
         private ImageCodecInfo GetEncoderInfo(string mimeType)
         {
-            int num;
             ImageCodecInfo[] imageEncoders = ImageCodecInfo.GetImageEncoders();
-            for (num = 0; num < imageEncoders.Length; num++)
+            for (int num = 0; num < imageEncoders.Length; num++)
             {
                 if (imageEncoders[num].MimeType == mimeType)
                 {
@@ -920,7 +917,7 @@ namespace 学生照片采集
             switch (keyData)
             {
                 case Keys.Up:
-                    this.cropRect.Y += -2;
+                    this.cropRect.Y -= 2;
                     flag = true;
                     break;
 
@@ -935,7 +932,7 @@ namespace 学生照片采集
                     break;
 
                 case Keys.Left:
-                    this.cropRect.X += -2;
+                    this.cropRect.X -= 2;
                     flag = true;
                     break;
                 case Keys.PageUp:
@@ -949,7 +946,7 @@ namespace 学生照片采集
                 case Keys.PageDown:
                     if (this.sizeTrackBar.Value > this.sizeTrackBar.Minimum)
                     {
-                        this.sizeTrackBar.Value += -1;
+                        this.sizeTrackBar.Value--;
                         this.sizeTrackBar_Scroll(null, null);
                     }
                     flag = true;
@@ -1175,8 +1172,6 @@ namespace 学生照片采集
                     if (!okk)
                     {
 
-                        dttemp.Columns["xs_xm"].ColumnName = "xs_xm";
-                        dttemp.Columns["xs_xh"].ColumnName = "xs_xh";
                         dttemp.Columns["xs_dymc"].SetOrdinal(0);
                         dttemp.Columns["xs_xm"].SetOrdinal(1);
                         dttemp.Columns["xs_xb"].SetOrdinal(2);
