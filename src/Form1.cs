@@ -913,27 +913,27 @@ namespace 学生照片采集
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            bool flag = false;
+            bool handled = false;
             switch (keyData)
             {
                 case Keys.Up:
                     this.cropRect.Y -= 2;
-                    flag = true;
+                    handled = true;
                     break;
 
                 case Keys.Right:
                     this.cropRect.X += 2;
-                    flag = true;
+                    handled = true;
                     break;
 
                 case Keys.Down:
                     this.cropRect.Y += 2;
-                    flag = true;
+                    handled = true;
                     break;
 
                 case Keys.Left:
                     this.cropRect.X -= 2;
-                    flag = true;
+                    handled = true;
                     break;
                 case Keys.PageUp:
                     if (this.sizeTrackBar.Value < this.sizeTrackBar.Maximum)
@@ -941,7 +941,7 @@ namespace 学生照片采集
                         this.sizeTrackBar.Value++;
                         this.sizeTrackBar_Scroll(null, null);
                     }
-                    flag = true;
+                    handled = true;
                     break;
                 case Keys.PageDown:
                     if (this.sizeTrackBar.Value > this.sizeTrackBar.Minimum)
@@ -949,7 +949,7 @@ namespace 学生照片采集
                         this.sizeTrackBar.Value--;
                         this.sizeTrackBar_Scroll(null, null);
                     }
-                    flag = true;
+                    handled = true;
                     break;
             }
             cropRect.X = cropRect.X < 0 ? 0 : cropRect.X;
@@ -958,7 +958,7 @@ namespace 学生照片采集
             cropRect.Y = cropRect.Y + cropRect.Height > photoBox.Height ? photoBox.Height - cropRect.Height : cropRect.Y;
             photoBox.Invalidate();
             captureButton.Focus();
-            return flag;
+            return handled;
         }
 
 #endregion
@@ -1155,7 +1155,7 @@ namespace 学生照片采集
                     string[] colist = { "xs_dymc", "xs_xh", "xs_xm", "xs_xb", "xs_sfzh" };
                     DataTable dttemp = OpenCSV(rosterFilePath);
                     string dtstr = "";
-                    bool okk = false;
+                    bool missing = false;
                     for (int i = 0; i < dttemp.Columns.Count; i++)
                     {
                         dtstr = dtstr + dttemp.Columns[i].ToString() + ",";
@@ -1166,10 +1166,10 @@ namespace 学生照片采集
                         {
 
                             MessageBox.Show("导入的花名册中缺少列：" + colist[i] + "(必传列：" + colist[i] + ")。请从姓名、性别、学号、班级、身份证照片名称这几个列中选择相应的数据列后再导入的采集.CSV后缀的花名册。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                            okk = true;
+                            missing = true;
                         }
                     }
-                    if (!okk)
+                    if (!missing)
                     {
 
                         dttemp.Columns["xs_dymc"].SetOrdinal(0);
@@ -1268,13 +1268,13 @@ namespace 学生照片采集
         /// <returns></returns>
         public static DataTable OpenCSV(string filePath)
         {
-            Encoding encoding = GetType(filePath);
+            Encoding encoding = GetEncoding(filePath);
             DataTable dt = new DataTable();
             FileStream fs = new FileStream(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
             StreamReader sr = new StreamReader(fs, encoding);
             string strxs = "xs_xb,xs_xm,xs_xh,xs_sfzh,xs_dymc";
-            string strecho = ",";
-            string aryline = "";
+            string strIndexes = ",";
+            string strLine = "";
             string[] tableHead = null;
             string[] aryLine = null;
             int columnCount = 0;
@@ -1282,12 +1282,12 @@ namespace 学生照片采集
             //行的字段数少于表头时会抛出异常，文件也要关闭
             try
             {
-                while ((aryline = sr.ReadLine()) != null)
+                while ((strLine = sr.ReadLine()) != null)
                 {
 
                     if (IsFirst == true)
                     {
-                        tableHead = aryline.Split(',');
+                        tableHead = strLine.Split(',');
                         IsFirst = false;
                         columnCount = tableHead.Length;
                         //创建列
@@ -1295,7 +1295,7 @@ namespace 学生照片采集
                         {
                             if (strxs.IndexOf(tableHead[i]) != -1)
                             {
-                                strecho = strecho + i.ToString() + ",";
+                                strIndexes = strIndexes + i.ToString() + ",";
                                 DataColumn dc = new DataColumn(tableHead[i]);
                                 dt.Columns.Add(dc);
                             }
@@ -1305,15 +1305,15 @@ namespace 学生照片采集
                     }
                     else
                     {
-                        aryLine = aryline.Split(',');
+                        aryLine = strLine.Split(',');
                         DataRow dr = dt.NewRow();
-                        int type = 0;
+                        int colIndex = 0;
                         for (int j = 0; j < columnCount; j++)
                         {
-                            if (strecho.IndexOf("," + j.ToString() + ",") != -1)
+                            if (strIndexes.IndexOf("," + j.ToString() + ",") != -1)
                             {
-                                dr[type] = aryLine[j].Replace("\r", "").Replace("\n", "");
-                                type++;
+                                dr[colIndex] = aryLine[j].Replace("\r", "").Replace("\n", "");
+                                colIndex++;
                             }
 
                         }
@@ -1333,10 +1333,10 @@ namespace 学生照片采集
         /// </summary>
         /// <param name="FILE_NAME">文件路径</param>
         /// <returns>文件的编码类型</returns>
-        public static System.Text.Encoding GetType(string FILE_NAME)
+        public static System.Text.Encoding GetEncoding(string FILE_NAME)
         {
             FileStream fs = new FileStream(FILE_NAME, FileMode.Open, FileAccess.Read);
-            Encoding r = GetType(fs);
+            Encoding r = GetEncoding(fs);
             fs.Close();
             return r;
         }
@@ -1345,7 +1345,7 @@ namespace 学生照片采集
         /// </summary>
         /// <param name="fs">文件流</param>
         /// <returns>文件的编码类型</returns>
-        public static System.Text.Encoding GetType(FileStream fs)
+        public static System.Text.Encoding GetEncoding(FileStream fs)
         {
             Encoding reVal = Encoding.Default;
 

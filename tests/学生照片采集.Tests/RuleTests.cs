@@ -24,10 +24,10 @@ namespace 学生照片采集.Tests
         }
 
         [Fact]
-        public void GetType识别UTF8与默认编码()
+        public void GetEncoding识别UTF8与默认编码()
         {
             string file = TempFile(".csv");
-            Func<byte[], Encoding> detect = bytes => { File.WriteAllBytes(file, bytes); return (Encoding)CallOn(typeof(Form1), "GetType", file); };
+            Func<byte[], Encoding> detect = bytes => { File.WriteAllBytes(file, bytes); return (Encoding)CallOn(typeof(Form1), "GetEncoding", file); };
             byte[] utf8 = Encoding.UTF8.GetBytes("xs_xm\r\n张三");
             Assert.Same(Encoding.UTF8, detect(utf8));
             Assert.Same(Encoding.UTF8, detect(Encoding.UTF8.GetPreamble().Concat(utf8).ToArray()));
